@@ -1,0 +1,44 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+/// <summary>
+/// Plays this object's clip, then the clip on the object tagged CCLogo, then opens the main menu.
+/// </summary>
+public class DH_Logo : MonoBehaviour {
+
+    public UnityEngine.Video.VideoClip LORDELIX;
+    public UnityEngine.Video.VideoClip CC;
+    UnityEngine.Video.VideoPlayer videoPlayer;
+    UnityEngine.Video.VideoPlayer videoPlayer2;
+    private GameObject CC1;
+    bool DHdone = true;
+    void Start()
+    {
+        CC1 = GameObject.FindWithTag("CCLogo");
+        videoPlayer = this.gameObject.GetComponent<UnityEngine.Video.VideoPlayer>() as UnityEngine.Video.VideoPlayer;
+        videoPlayer2 = CC1.GetComponent<UnityEngine.Video.VideoPlayer>() as UnityEngine.Video.VideoPlayer;
+
+
+        videoPlayer.clip = LORDELIX;
+        videoPlayer2.clip = CC;
+
+        videoPlayer.Prepare();
+        videoPlayer2.Prepare();
+    }
+    void Update()
+    {
+        // Right after Prepare nothing is playing yet, so on the first frames this branch may run
+        // before either clip starts.
+        if (!videoPlayer.isPlaying)
+        {
+            if (DHdone)
+            {
+                // Cleared so the camera move and second Play happen only once.
+                DHdone = false;
+                Camera.main.transform.position = new Vector3(6.74F, 0.13F, -10F);
+                videoPlayer2.Play();
+            }
+            if (!videoPlayer2.isPlaying)
+                SceneManager.LoadScene("Main Menu");
+        }
+    }
+}
