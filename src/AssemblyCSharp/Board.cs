@@ -132,6 +132,8 @@ namespace AssemblyCSharp
 
 			// Every hole starts free; placing the starting marbles is left to whoever then writes
 			// into Holes.
+			Holes.Clear ();
+			Map.Clear ();
 			Holes.Add ("A1", "*");
 			Holes.Add ("A2", "*");
 			Holes.Add ("A3", "*");

@@ -481,8 +481,11 @@ namespace AssemblyCSharp
             RPositions.Add(new Vector3(2.30889f, 1.22f, -4), "M61");
 
             //Initiate a new board attached to the current scene
-            if (board == null)
-                board = new Board();
+            board = new Board();
+            CurrentPlayer = 0;
+            winners.Clear();
+            DisconnectS = 20;
+            DisconnectMS = 99;
 
 
             //Declaring the board according to the number of players

@@ -287,6 +287,8 @@ namespace AssemblyCSharp
             Right_Eye = GameObject.FindWithTag("Right Eye").GetComponent<Animator>();
             StartCoroutine(StartCharacterTalk());
             IsFirstMove = true;
+            CurrentPlayer = 0;
+            MovesNumber = 0;
             CurrentTimes = 19;
             ms = 99;
             totaltime = 0;
