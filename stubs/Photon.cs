@@ -33,7 +33,7 @@ namespace ExitGames.Client.Photon
 
 public class PunRPC : Attribute { }
 
-public enum PhotonTargets { All, Others, MasterClient, AllBuffered, OthersBuffered }
+public enum PhotonTargets { All, Others, MasterClient, OthersBuffered }
 
 public class PhotonPlayer
 {

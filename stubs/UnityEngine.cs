@@ -295,7 +295,7 @@ namespace UnityEngine
         public static float time { get; internal set; }
     }
 
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Ended }
 
     public struct Touch
     {
@@ -359,7 +359,7 @@ namespace UnityEngine
         public static void OpenURL(string url) { Debug.Log("Opened URL: " + url); }
     }
 
-    public enum NetworkDisconnection { LostConnection, Disconnected }
+    public enum NetworkDisconnection { LostConnection }
 
     public static class Social
     {

@@ -1,4 +1,3 @@
-using System.Linq;
 using AssemblyCSharp;
 using UnityEngine;
 using Xunit;
@@ -7,10 +6,6 @@ public class GameTests
 {
     static readonly Vector3 M2 = new Vector3(-1.15481f, 1.22f, 4), M3 = new Vector3(0, 1.22f, 4), A8 = new Vector3(-0.57789f, 1.22f, 5);
 
-    static Vector3[] Halos()
-    {
-        return Enumerable.Range(1, 12).Select(i => GameObject.Find("Halo" + i)).Where(h => h != null).Select(h => h.transform.position).ToArray();
-    }
 
     [Fact]
     public void PickingStepsHopsUndoRedoCancelAndTurns()
@@ -27,9 +22,9 @@ public class GameTests
 
         Assert.Contains("RPC to OthersBuffered: ReturnNames 1 Bob", s.Do("rpc AddNewPlayerName 1 Bob"));
         s.Do("tap GN1");
-        Assert.Empty(Halos());
+        Assert.Empty(Session.Halos());
         s.Do("tap RD8");
-        Assert.Equal(new[] { M2, M3 }, Halos());
+        Assert.Equal(new[] { M2, M3 }, Session.Halos());
         Assert.Equal(A8, s.Position("Glow"));
         Material glow = s.Get<Renderer>("Glow").material;
         float shimmer = glow.mainTextureOffset.x;
@@ -40,7 +35,7 @@ public class GameTests
         Assert.Contains("RPC to OthersBuffered: RemoteMoveBall A8 M2", said);
         Assert.Contains("RPC to OthersBuffered: RemoteMoveBallFN RD8 (-1.15481,1.22,4)", said);
         Assert.Equal(M2, s.Position("RD8"));
-        Assert.Empty(Halos());
+        Assert.Empty(Session.Halos());
         shimmer = glow.mainTextureOffset.x;
         s.Do("wait 0.02");
         Assert.Equal(shimmer, glow.mainTextureOffset.x);
@@ -52,17 +47,17 @@ public class GameTests
         Assert.Equal(A8, s.Position("RD8"));
 
         s.Do("tap RD6");
-        Assert.Equal(new[] { M3, new Vector3(2.30889f, 1.22f, 4) }, Halos());
+        Assert.Equal(new[] { M3, new Vector3(2.30889f, 1.22f, 4) }, Session.Halos());
         s.Do("tap Halo1\nwait 0.02");
         Assert.Equal(M3, s.Position("RD6"));
-        Assert.Equal(new[] { new Vector3(1.15481f, 1.22f, 6) }, Halos());
+        Assert.Equal(new[] { new Vector3(1.15481f, 1.22f, 6) }, Session.Halos());
 
         Assert.Contains("RPC to All: ChangeCurrentPlayer false", s.Do("tap Confirm\nwait 0.02"));
         Assert.Equal(new Vector3(7.65f, 2.8f, -14.1f), GameObject.FindWithTag("Green Player").transform.localPosition);
         Assert.Equal("Bob", s.Text("BoardManager.Current_Player"));
         Assert.Equal(" ", s.Text("BoardManager.timerText"));
         s.Do("tap RD1");
-        Assert.Empty(Halos());
+        Assert.Empty(Session.Halos());
 
         s.Do("rpc RemoteMoveBall B8 M58\nrpc RemoteMoveBallFN GN8 (-1.15481,1.22,-4)\nrpc ChangeCurrentPlayer false\nwait 0.02");
         Assert.Equal(new Vector3(-1.15481f, 1.22f, -4), s.Position("GN8"));
@@ -102,7 +97,7 @@ public class GameTests
         for (int i = 1; i < size; i++)
             s.Do("rpc ChangeCurrentPlayer false");
         s.Do("tap " + ours + "10");
-        Assert.NotEmpty(Halos());
+        Assert.NotEmpty(Session.Halos());
     }
 
     [Fact]
@@ -126,8 +121,8 @@ public class GameTests
         for (int i = 1; i <= 9; i++)
             s.Do("rpc RemoteMoveBall A" + i + " B" + i);
         s.Do("rpc RemoteMoveBall A10 M61\nrpc RemoteMoveBallFN RD10 (2.30889,1.22,-4)\ntap RD10");
-        Assert.Contains(new Vector3(1.73264f, 1.22f, -5), Halos());
-        s.Do("tap Halo" + (System.Array.IndexOf(Halos(), new Vector3(1.73264f, 1.22f, -5)) + 1) + "\nwait 0.02");
+        Assert.Contains(new Vector3(1.73264f, 1.22f, -5), Session.Halos());
+        s.Do("tap Halo" + (System.Array.IndexOf(Session.Halos(), new Vector3(1.73264f, 1.22f, -5)) + 1) + "\nwait 0.02");
         Assert.Contains("RPC to All: PlayerWin Alice", s.Do("tap Confirm"));
         Assert.Equal("Alice", s.Text("Winner 1"));
         Assert.Equal("Bob", s.Text("Winner 2"));
@@ -186,7 +181,7 @@ public class GameTests
         Assert.Equal("Alice", s.Text("BoardManager.Current_Player"));
         Assert.Equal(new Vector3(0, 0, -14.07f), Session.Camera());
         s.Do("tap RD8");
-        Assert.Equal(new[] { M2, M3 }, Halos());
+        Assert.Equal(new[] { M2, M3 }, Session.Halos());
         s.Do("rpc AddNewPlayerName 1 Carol\nleave Carol");
         Assert.StartsWith("20:", s.Text("BoardManager.RoomTTL"));
         s.Do("rpc PlayerWin Alice");

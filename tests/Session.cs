@@ -51,6 +51,12 @@ public class Session
         return (GameObject.Find(name) ?? GameObject.FindWithTag(name)).transform.position;
     }
 
+    // Where the halos under the picked marble are, Halo1 first.
+    public static Vector3[] Halos()
+    {
+        return Enumerable.Range(1, 12).Select(i => GameObject.Find("Halo" + i)).Where(h => h != null).Select(h => h.transform.position).ToArray();
+    }
+
     public static Vector3 Camera()
     {
         return UnityEngine.Camera.main.transform.position;

@@ -1,15 +1,9 @@
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
 public class TutorialTests
 {
     static readonly Vector3 A8 = new Vector3(-0.57789f, 1.22f, 5), M2 = new Vector3(-1.15481f, 1.22f, 4), M3 = new Vector3(0, 1.22f, 4);
-
-    static Vector3[] Halos()
-    {
-        return Enumerable.Range(1, 12).Select(i => GameObject.Find("Halo" + i)).Where(h => h != null).Select(h => h.transform.position).ToArray();
-    }
 
     // The walk-through from the first word to the last.
     static void WalkThrough(Session s)
@@ -20,10 +14,10 @@ public class TutorialTests
         Assert.Equal("Now touch the glowing marble", s.Text("Tutorial.Character"));
         Assert.Equal(A8, s.Position("Glow"));
         s.Do("tap RD6");
-        Assert.Empty(Halos());
+        Assert.Empty(Session.Halos());
         s.Do("tap RD8");
         Assert.Equal("The halos represent your possible moves", s.Text("Tutorial.Character"));
-        Assert.Equal(new[] { M2, M3 }, Halos());
+        Assert.Equal(new[] { M2, M3 }, Session.Halos());
         s.Do("tap Halo1\nwait 0.02");
         Assert.Equal(M2, s.Position("RD8"));
         Assert.Equal("You can undo, redo, cancel or confirm your move using the buttons below", s.Text("Tutorial.Character"));
@@ -40,11 +34,11 @@ public class TutorialTests
         Assert.Equal(new Vector3(1.15481f, 1.22f, 6), s.Position("Glow"));
         s.Do("tap RD6");
         Assert.StartsWith("Notice that you can jump", s.Text("Tutorial.Character"));
-        Assert.Equal(new[] { M3, new Vector3(2.30889f, 1.22f, 4) }, Halos());
+        Assert.Equal(new[] { M3, new Vector3(2.30889f, 1.22f, 4) }, Session.Halos());
         s.Do("tap Halo1\nwait 0.02");
         Assert.Equal(M3, s.Position("RD6"));
         Assert.Equal("you also continue to jump as long as you can", s.Text("Tutorial.Character"));
-        Assert.Equal(new[] { new Vector3(-2.30889f, 1.22f, 4), new Vector3(1.15481f, 1.22f, 6) }, Halos());
+        Assert.Equal(new[] { new Vector3(-2.30889f, 1.22f, 4), new Vector3(1.15481f, 1.22f, 6) }, Session.Halos());
         s.Do("tap Halo1\nwait 0.02");
         Assert.Equal(new Vector3(-2.30889f, 1.22f, 4), s.Position("RD6"));
         Assert.Equal("That concludes the tutorial, thanks for watching", s.Text("Tutorial.Character"));
@@ -60,7 +54,7 @@ public class TutorialTests
         s.Do("wait 0.1\ntap No\ntap Start\ntap Tutorial");
         WalkThrough(s);
         s.Do("wait 0.1\ntap No\ntap Start\nwait 1\ntap Host\ntap 2P\ntype Connection.RoomName Nest\ntap Create\nwait 0.2\njoin Bob\nwait 0.5\ntap RD8");
-        Assert.Equal(new[] { M2, M3 }, Halos());
+        Assert.Equal(new[] { M2, M3 }, Session.Halos());
     }
 
     [Fact]
