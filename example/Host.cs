@@ -140,11 +140,9 @@ public class Host
 
     static List<string> Split(string line)
     {
-        List<string> words = new List<string>();
-        foreach (string part in line.Trim().Split('"'))
-            words.Add(part);
+        string[] words = line.Trim().Split('"');
         List<string> result = new List<string>();
-        for (int i = 0; i < words.Count; i++)
+        for (int i = 0; i < words.Length; i++)
             if (i % 2 == 1)
                 result.Add(words[i]);
             else
