@@ -427,7 +427,7 @@ namespace UnityEngine
         {
             Time.deltaTime = deltaTime;
             Time.time += deltaTime;
-            List<MonoBehaviour> scripts = objects.SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
+            List<MonoBehaviour> scripts = Scripts();
             foreach (MonoBehaviour s in scripts)
                 if (Alive(s) && !s.started)
                 {
@@ -450,6 +450,9 @@ namespace UnityEngine
                 Load(next);
             }
         }
+
+        // The scene's scripts, in the order their objects were made.
+        static List<MonoBehaviour> Scripts() { return objects.SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList(); }
 
         static bool Alive(MonoBehaviour s) { return s.enabled && s.gameObject.inScene && s.gameObject.activeInHierarchy; }
 
@@ -528,7 +531,7 @@ namespace UnityEngine
         // Sends a message by name to every active script of the scene.
         internal static void Broadcast(string name, params object[] args)
         {
-            foreach (MonoBehaviour s in objects.SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList())
+            foreach (MonoBehaviour s in Scripts())
                 if (Alive(s))
                     Call(s, name, args);
         }
