@@ -210,7 +210,7 @@ public class Host
                 break;
             case "Main Menu":
                 Script<Main_Menu>("Main_Menu");
-                Script<Connection>("Connection");
+                Script<Connection>("Connection").Visabilty.isOn = true;
                 Make("Content1");
                 Many(new[] { "Menu Parent", "Score Text", "Player Name", "Watch Tutorial" }, false, typeof(Animator));
                 Many(new[] { "Number of Players Options", "Scores Menu", "coming soon" }, false, typeof(Animator), typeof(Collider));

@@ -158,7 +158,7 @@ public class Connection : Photon.PunBehaviour
                                                 new RoomOptions()
                                                 {
                                                     MaxPlayers = NumberofPlayers,
-                                                    IsVisible = true,
+                                                    IsVisible = Visabilty.isOn,
                                                     PlayerTtl = 10000
                                                 },
                                                 TypedLobby.Default);

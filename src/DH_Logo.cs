@@ -11,6 +11,8 @@ public class DH_Logo : MonoBehaviour {
     UnityEngine.Video.VideoPlayer videoPlayer2;
     private GameObject CC1;
     bool DHdone = true;
+    bool DHstarted = false;
+    bool CCstarted = false;
     void Start()
     {
         CC1 = GameObject.FindWithTag("CCLogo");
@@ -26,9 +28,10 @@ public class DH_Logo : MonoBehaviour {
     }
     void Update()
     {
-        // Right after Prepare nothing is playing yet, so on the first frames this branch may run
-        // before either clip starts.
-        if (!videoPlayer.isPlaying)
+        // A clip starts some frames after it is prepared, so each counts as ended only once it
+        // has played.
+        DHstarted |= videoPlayer.isPlaying;
+        if (DHstarted && !videoPlayer.isPlaying)
         {
             if (DHdone)
             {
@@ -37,7 +40,8 @@ public class DH_Logo : MonoBehaviour {
                 Camera.main.transform.position = new Vector3(6.74F, 0.13F, -10F);
                 videoPlayer2.Play();
             }
-            if (!videoPlayer2.isPlaying)
+            CCstarted |= videoPlayer2.isPlaying;
+            if (CCstarted && !videoPlayer2.isPlaying)
                 SceneManager.LoadScene("Main Menu");
         }
     }

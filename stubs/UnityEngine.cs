@@ -284,8 +284,6 @@ namespace UnityEngine
             get { return Engine.objects.Where(o => o.tag == "MainCamera" && o.activeInHierarchy).Select(o => o.GetComponent<Camera>()).FirstOrDefault(c => c != null); }
         }
 
-        public static Camera current { get { return main; } }
-
         public Ray ScreenPointToRay(Vector3 pos) { return new Ray { origin = pos }; }
     }
 
@@ -587,10 +585,11 @@ namespace UnityEngine.Video
         public double length;
     }
 
-    // A played clip plays for its length in game time; nothing is shown.
+    // A clip takes 0.1 s of game time to prepare, then plays for its length; nothing is shown.
     public class VideoPlayer : Behaviour
     {
         VideoClip current;
+        float readyAt = float.PositiveInfinity;
         float startedAt;
         bool playing;
         public bool playOnAwake = true;
@@ -598,18 +597,19 @@ namespace UnityEngine.Video
         public VideoClip clip
         {
             get { return current; }
-            set { if (value != current) playing = false; current = value; }
+            set { if (value != current) { playing = false; readyAt = float.PositiveInfinity; } current = value; }
         }
 
-        public void Prepare() { }
+        public void Prepare() { readyAt = Math.Min(readyAt, Time.time + 0.1f); }
 
         public void Play()
         {
+            Prepare();
             playing = true;
-            startedAt = Time.time;
+            startedAt = Math.Max(Time.time, readyAt);
         }
 
-        public bool isPlaying { get { return playing && current != null && Time.time - startedAt < current.length; } }
+        public bool isPlaying { get { return playing && current != null && Time.time >= startedAt && Time.time - startedAt < current.length; } }
     }
 }
 

@@ -9,7 +9,7 @@ public class MenuTests
     {
         Session s = new Session();
         Assert.Equal(new Vector3(0, 0, -14.07f), Session.Camera());
-        s.Do("wait 2.9");
+        Assert.DoesNotContain("Main Menu", s.Do("wait 3"));
         Assert.Equal(new Vector3(0, 0, -14.07f), Session.Camera());
         s.Do("wait 0.2");
         Assert.Equal(new Vector3(6.74f, 0.13f, -10), Session.Camera());

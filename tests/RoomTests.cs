@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -29,9 +30,10 @@ public class RoomTests
         s.Do("room Den 2 1\ntype Connection.RoomName Den\ntap Create");
         Assert.Equal("This name is already taken!", s.Text("Connection.ErrorMessage"));
 
-        s.Do("type Connection.RoomName Nest\ntap Create");
+        s.Do("type Connection.RoomName Nest\ntoggle Connection.Visabilty off\ntap Create");
         Assert.Equal(new Vector3(10, 0, -14.07f), Session.Camera());
         s.Do("wait 0.02");
+        Assert.DoesNotContain(PhotonNetwork.GetRoomList(), r => r.Name == "Nest");
         Assert.Equal("Nest", s.Text("Main_Menu.WaitingRoomName"));
         Assert.Equal("1/2", s.Text("Main_Menu.WaitingNumberOfPlayers"));
         Assert.True(Shown(s, "Main_Menu.TwoPlayerBoard") && Shown(s, "Main_Menu.RedHalo"));
@@ -88,6 +90,18 @@ public class RoomTests
         Assert.False(PhotonNetwork.inRoom);
         Assert.Equal(new Vector3(0, 0, -14.07f), Session.Camera());
         Assert.False(Shown(s, "Main_Menu.FourPlayerBoard") || Shown(s, "Main_Menu.BlueHalo") || Shown(s, "Main_Menu.RedHalo"));
+        Assert.Contains("Myorder: 0", s.Do("wait 0.5\ntap Host\ntap 2P\ntype Connection.RoomName Nest\ntap Create\nwait 0.2\njoin Bob\nwait 0.5"));
+    }
+
+    [Fact]
+    public void TheTenthRoomInTheListJoinsThoughItsNameHoldsAnUnderscore()
+    {
+        Session s = new Session();
+        s.Do(string.Concat(Enumerable.Range(1, 9).Select(i => "room R" + i + " 2 1\n")) + "room Far_Den 3 1\n" + Session.ToMenu + "\ntap Join\ntap Room_3P_Far_Den_10");
+        Assert.True(s.Get<Image>("Halo10").enabled);
+        Assert.False(s.Get<Image>("Halo1").enabled);
+        s.Do("tap JoinButton\nwait 0.02");
+        Assert.Equal("Far_Den", PhotonNetwork.room.Name);
     }
 
     [Fact]

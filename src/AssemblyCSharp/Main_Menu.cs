@@ -802,19 +802,18 @@ namespace AssemblyCSharp
                 //Rooms are spawned as Room_(NumberOfPlayers)P_RoomName_Order
                 if (hit.collider != null && hit.collider.name.Length >= 4 && hit.collider.name.Substring(0, 4) == "Room")
                 {
-                    // Field 2 is the room name, field 1 the player count such as 4P, and field 3
-                    // the order in the list.
-                    RoomNameString = hit.collider.name.Split ('_')[2];
+                    // Field 1 is the player count such as 4P, the last field the order in the
+                    // list, and the fields between them the room name, which may hold '_'.
+                    RoomNameString = string.Join ("_", hit.collider.name.Split ('_'), 2, hit.collider.name.Split ('_').Length - 3);
                     NumberofPlayers = hit.collider.name.Split ('_')[1];
-                    Order = hit.collider.name.Split ('_')[3];
+                    Order = hit.collider.name.Split ('_')[hit.collider.name.Split ('_').Length - 1];
                     foreach (GameObject Halos in ActiveHalos)
                     {
-                        // Halo names are "Halo" followed by the order, so the character at index 4
-                        // is the order's first digit.
-                        Debug.Log(Halos.name.Substring(4,1));
+                        // Halo names are "Halo" followed by the order.
+                        Debug.Log(Halos.name.Substring(4));
                         // Only the tapped entry's halo is shown and its room is remembered. A
                         // later tap on JoinButton joins the remembered room.
-                        if(Order == Halos.name.Substring(4,1))
+                        if(Order == Halos.name.Substring(4))
                         {
                             Halos.GetComponent<Image>().enabled = true;
                             RoomToJoin = RoomNameString;
@@ -960,8 +959,8 @@ namespace AssemblyCSharp
                 Myorder = 0;
             } else {
                 Myorder = PhotonNetwork.room.PlayerCount - 1;
-                PlayerPrefs.SetInt ("Myorder", Myorder);
             }
+            PlayerPrefs.SetInt ("Myorder", Myorder);
             enable = true;
             WaitingRoomName.text = PhotonNetwork.room.Name;
             WaitingNumberOfPlayers.text = PhotonNetwork.room.PlayerCount + "/" + PhotonNetwork.room.MaxPlayers;
@@ -1001,7 +1000,7 @@ namespace AssemblyCSharp
             
             // Moves the view to the waiting screen at x 10. The main menu is at 0 and the room
             // list at 20.
-            Camera.current.transform.position = new Vector3 (10, 0, -14.07f);
+            Camera.main.transform.position = new Vector3 (10, 0, -14.07f);
         }
         
         //just in case we need spawning buttons, would have saved us some time should i thought about it before cuz of this reason
@@ -1044,7 +1043,7 @@ namespace AssemblyCSharp
                 index = 4;
             }
             // Names come out as Room_6P_MyRoom_3 for a 6-player room listed third. mainfunc splits
-            // this on '_', so a room name holding '_' would shift the fields it reads.
+            // this on '_' to read the fields back.
             GO1.gameObject.name = "Room_" + (index + 2).ToString () + "P_" + RoomName + "_" + Order.ToString ();
             // Parenting under Content1 is what lets the scroll view move the entries. Scale is set
             // after parenting so it is the local scale inside the content.
