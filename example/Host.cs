@@ -206,7 +206,7 @@ public class Host
             case "Logo":
                 Script<CC1_Logo>("CC1_Logo").tag = "CCLogo";
                 GameObject studio = Make("DH_Logo", "Untagged", typeof(VideoPlayer));
-                studio.GetComponent<VideoPlayer>().clip = Fill(studio.AddComponent<DH_Logo>()).LORDELIX;
+                Fill(studio.AddComponent<DH_Logo>());
                 break;
             case "Main Menu":
                 Script<Main_Menu>("Main_Menu");

@@ -25,6 +25,7 @@ public class DH_Logo : MonoBehaviour {
 
         videoPlayer.Prepare();
         videoPlayer2.Prepare();
+        videoPlayer.Play();
     }
     void Update()
     {

@@ -22,11 +22,13 @@ public class TEST : MonoBehaviour
     {
         if (Input.GetMouseButtonDown(0))
         {
-            // Peek throws InvalidOperationException on an empty queue, so a left click after all
-            // four players are taken without right clicks fails here; the value taken stays in
-            // player for the right click.
-            player = Order.Peek();
-            Order.Dequeue();
+            // A left click on an empty queue takes nothing; the value taken stays in player for
+            // the right click.
+            if (Order.Count > 0)
+            {
+                player = Order.Peek();
+                Order.Dequeue();
+            }
             foreach (int entry in Order)
             {
                 Debug.Log("Order Queue: " + entry);
@@ -48,7 +50,7 @@ public class TEST : MonoBehaviour
                 Debug.Log("Order Queue: " + entry);
             }
         }
-        if(Input.GetKeyDown("space"))
+        if(Input.GetKeyDown("space") && Order.Count > 0)
         {
             Debug.Log("Order Peek: " + Order.Peek());
         }

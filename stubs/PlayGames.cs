@@ -67,12 +67,12 @@ namespace GooglePlayGames
             callback(signedIn);
         }
 
-        // Calls back with the player's own score on that board; an empty value when there is none.
+        // Calls back with the player's own score on that board; no score when there is none.
         public void LoadScores(string leaderboardId, LeaderboardStart start, int rowCount, LeaderboardCollection collection, LeaderboardTimeSpan timeSpan, Action<LeaderboardScoreData> callback)
         {
             long score;
-            string value = signedIn && Board(leaderboardId).TryGetValue(account, out score) ? score.ToString() : "";
-            callback(new LeaderboardScoreData { PlayerScore = new Score { formattedValue = value } });
+            Score found = signedIn && Board(leaderboardId).TryGetValue(account, out score) ? new Score { value = score } : null;
+            callback(new LeaderboardScoreData { PlayerScore = found });
         }
 
         public void ShowLeaderboardUI(string leaderboardId)
@@ -84,7 +84,7 @@ namespace GooglePlayGames
 
         class Score : IScore
         {
-            public string formattedValue { get; set; }
+            public long value { get; set; }
         }
     }
 }

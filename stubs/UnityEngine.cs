@@ -488,9 +488,6 @@ namespace UnityEngine
         {
             if (c is MonoBehaviour)
                 Call(c, "Awake");
-            Video.VideoPlayer player = c as Video.VideoPlayer;
-            if (player != null && player.playOnAwake && player.clip != null)
-                player.Play();
         }
 
         static MethodInfo Method(Type type, string name)
@@ -568,7 +565,7 @@ namespace UnityEngine.SocialPlatforms
 
     public interface IScore
     {
-        string formattedValue { get; }
+        long value { get; }
     }
 
     public interface ISocialPlatform

@@ -46,6 +46,15 @@ public class BoardRulesTests
         board.MoveBall("M2", "B8");
         Assert.Equal("A", Board.Holes["M2"]);
         Assert.Equal("B", Board.Holes["B8"]);
+
+        // A corner hole as the rules give it carries a trailing space.
+        Board.Holes["C2"] = "C";
+        string corner = board.GetPossibleAdjacents("C2").Single(h => h.TrimEnd() == "C1");
+        board.MoveBall("C2", corner);
+        Assert.Equal("C", Board.Holes["C1"]);
+        board.MoveBall(corner, "C2");
+        Assert.Equal("*", Board.Holes["C1"]);
+        Assert.False(Board.Holes.ContainsKey(corner));
     }
 
     [Theory]

@@ -39,11 +39,12 @@ public class GameTests
         shimmer = glow.mainTextureOffset.x;
         s.Do("wait 0.02");
         Assert.Equal(shimmer, glow.mainTextureOffset.x);
-        s.Do("tap Undo\nwait 0.02");
+        // Reversals are buffered too, so a player who rejoins replays them with the moves.
+        Assert.Contains("RPC to OthersBuffered: RemoteMoveBall M2 A8", s.Do("tap Undo\nwait 0.02"));
         Assert.Equal(A8, s.Position("RD8"));
-        s.Do("tap Redo\nwait 0.02");
+        Assert.Contains("RPC to OthersBuffered: RemoteMoveBall A8 M2", s.Do("tap Redo\nwait 0.02"));
         Assert.Equal(M2, s.Position("RD8"));
-        s.Do("tap x\nwait 0.02");
+        Assert.Contains("RPC to OthersBuffered: RemoteMoveBall M2 A8", s.Do("tap x\nwait 0.02"));
         Assert.Equal(A8, s.Position("RD8"));
 
         s.Do("tap RD6");
@@ -76,7 +77,9 @@ public class GameTests
             Assert.True((bool)s.Get<Animator>(tag).parameters["New Bool"]);
         s.Do("tap SettingsMenu");
         Assert.False((bool)s.Get<Animator>("Leave").parameters["New Bool"]);
+        int pops = s.Get<AudioSource>("BoardManager.pop").timesPlayed;
         s.Do("slide BoardManager.MusicSlider 0.3\nslide BoardManager.EffectsSlider 0.1");
+        Assert.Equal(pops + 1, s.Get<AudioSource>("BoardManager.pop").timesPlayed);
         Assert.Equal(0.3f, s.Get<AudioSource>("BoardManager.Music").volume);
         foreach (string sound in new[] { "pop", "Turn", "MarbleDrop" })
             Assert.Equal(0.1f, s.Get<AudioSource>("BoardManager." + sound).volume);

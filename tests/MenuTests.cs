@@ -40,7 +40,7 @@ public class MenuTests
         Assert.False(s.Rise("Menu Parent"));
         int pops = s.Get<AudioSource>("Main_Menu.pop").timesPlayed;
         s.Do("slide Main_Menu.MusicSlider 0.2");
-        Assert.True(s.Get<AudioSource>("Main_Menu.pop").timesPlayed > pops);
+        Assert.Equal(pops + 1, s.Get<AudioSource>("Main_Menu.pop").timesPlayed);
         s.Do("tap \"BackButton Music Settings\"");
         Assert.False(s.Rise("SettingsMenu") || s.Rise("MusicSlider"));
 

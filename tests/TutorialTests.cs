@@ -64,10 +64,19 @@ public class TutorialTests
         s.Do(Session.ToMenu + "\ntap Tutorial\nwait 22\ntap RD8\ntap Halo1\nwait 0.02\ntap x\nwait 0.04");
         Assert.Equal(A8, s.Position("RD8"));
         Assert.Equal(A8, s.Position("Glow"));
-        s.Do("tap \"Game Settings\"");
+        // A cancelled or undone move leaves nothing to confirm, redo or undo, and the marble's hole free.
+        s.Do("tap Confirm\ntap RD8\ntap Halo1\nwait 0.02\ntap Undo\nwait 0.04\ntap Confirm\ntap RD8\ntap Halo2\nwait 0.02\ntap Redo\nwait 0.02\ntap x\nwait 0.04\ntap Undo\nwait 0.04\ntap Confirm\ntap RD8");
+        Assert.Equal(A8, s.Position("RD8"));
+        Assert.Equal(new[] { M2, M3 }, Session.Halos());
+        int pops = s.Get<AudioSource>("Tutorial.Pop").timesPlayed;
+        s.Do("tap Halo1\nwait 0.02\ntap \"Game Settings\"\nslide Tutorial.EffectsSlider 0.1");
         Assert.True((bool)s.Get<Animator>("SettingsMenu").parameters["New Bool"]);
+        Assert.Equal(pops + 1, s.Get<AudioSource>("Tutorial.Pop").timesPlayed);
         s.Do("tap BackButton_Settings");
         Assert.False((bool)s.Get<Animator>("SettingsMenu").parameters["New Bool"]);
         Assert.Contains("Scene loaded: Main Menu", s.Do("tap Leave"));
+        // Left after a move, the tutorial opens again with no move to confirm.
+        s.Do("wait 0.1\ntap No\ntap Start\ntap Tutorial\nwait 22\ntap Confirm\ntap RD8");
+        Assert.Equal(new[] { M2, M3 }, Session.Halos());
     }
 }

@@ -807,12 +807,12 @@ namespace AssemblyCSharp
 		/// raised.
 		/// </summary>
 		public void MoveBall(string from, string to){
-			if (Holes [to].Equals("*")) {
+			if (Holes [to.TrimEnd ()].Equals("*")) {
 				
 				// The source value is copied before the source is cleared, so the marble's
 				// occupant value is carried over rather than lost.
-				Holes[to] = (string)Holes[from.TrimEnd ()];
-				Holes[from] = "*";
+				Holes[to.TrimEnd ()] = (string)Holes[from.TrimEnd ()];
+				Holes[from.TrimEnd ()] = "*";
 				
 			}
 		}

@@ -182,6 +182,8 @@ namespace AssemblyCSharp
             Music.Play();
             MusicSlider.value = MusicVolume;
             EffectsSlider.value = EffectVolume;
+            EffectsSlider.onValueChanged.AddListener(EffectvolumeChange);
+            MusicSlider.onValueChanged.AddListener(MusicvolumeChange);
             SettingsMenu = GameObject.FindWithTag("SettingsMenu").GetComponent<Animator>();
             MusicSlider_Settings = GameObject.FindWithTag("EffectsSlider").GetComponent<Animator>();
             EffectsSlider_Settings = GameObject.FindWithTag("MusicSlider").GetComponent<Animator>();
@@ -656,8 +658,6 @@ namespace AssemblyCSharp
         {
 
             Music.volume = MusicSlider.value;
-            EffectsSlider.onValueChanged.AddListener(EffectvolumeChange);
-            MusicSlider.onValueChanged.AddListener(MusicvolumeChange);
 
             if (!IsTransformed && IsTransforming)
             {
@@ -924,8 +924,8 @@ namespace AssemblyCSharp
                         board.MoveBall((string)RPositions[GameObject.FindWithTag(FirstMove.tag).transform.position], (string)RPositions[FirstMove.from]);
                         Source = FirstMove.tag;
                         Destination = FirstMove.from;
-                        photonView.RPC("RemoteMoveBall", PhotonTargets.Others, (string)RPositions[GameObject.FindWithTag(FirstMove.tag).transform.position], (string)RPositions[FirstMove.from]);
-                        photonView.RPC("RemoteMoveBallFN", PhotonTargets.Others, FirstMove.tag, FirstMove.from);
+                        photonView.RPC("RemoteMoveBall", PhotonTargets.OthersBuffered, (string)RPositions[GameObject.FindWithTag(FirstMove.tag).transform.position], (string)RPositions[FirstMove.from]);
+                        photonView.RPC("RemoteMoveBallFN", PhotonTargets.OthersBuffered, FirstMove.tag, FirstMove.from);
                         FirstMove = null;
                     }
                     //Undo the moves one by one and changes the MovesNumber to track how many moves were made
@@ -958,8 +958,8 @@ namespace AssemblyCSharp
                         board.MoveBall((string)RPositions[move.to], (string)RPositions[move.from]);
                         board.AdjecentMoves.Clear();
 
-                        photonView.RPC("RemoteMoveBall", PhotonTargets.Others, (string)RPositions[move.to], (string)RPositions[move.from]);
-                        photonView.RPC("RemoteMoveBallFN", PhotonTargets.Others, Source, Destination);
+                        photonView.RPC("RemoteMoveBall", PhotonTargets.OthersBuffered, (string)RPositions[move.to], (string)RPositions[move.from]);
+                        photonView.RPC("RemoteMoveBallFN", PhotonTargets.OthersBuffered, Source, Destination);
 
                         //Makes the halos now after undoing a move under the possible moves after the undo has been done
                         HaloNumber = 1;
@@ -994,12 +994,12 @@ namespace AssemblyCSharp
                         IsTransformed = false;
                         Source = move.tag;
                         Destination = newPos;
+                        board.GetPossibleAdjacents((string)RPositions[move.from]);
                         board.MoveBall((string)RPositions[move.from], (string)RPositions[move.to]);
-                        board.AdjecentMoves.Clear();
-                        photonView.RPC("RemoteMoveBall", PhotonTargets.Others, (string)RPositions[move.from], (string)RPositions[move.to]);
-                        photonView.RPC("RemoteMoveBallFN", PhotonTargets.Others, Source, Destination);
+                        photonView.RPC("RemoteMoveBall", PhotonTargets.OthersBuffered, (string)RPositions[move.from], (string)RPositions[move.to]);
+                        photonView.RPC("RemoteMoveBallFN", PhotonTargets.OthersBuffered, Source, Destination);
 
-                        //after we redo a move we have to make the halos under the place where the ball was moved
+                        //after we redo a hop we have to make the halos under the place where the ball was moved
                         HaloNumber = 1;
 
                         if (IsFirstMove)
@@ -1010,10 +1010,13 @@ namespace AssemblyCSharp
                             balls = board.GetPossibleAdjacents((string)RPositions[move.to]);
                         }
 
-                        //grab the possible places the ball can jump
-                        foreach (string b in board.GetPossibleHops((string)RPositions[move.to]))
+                        //grab the possible places the ball can jump, unless the move was a step
+                        if (!board.AdjecentMoves.Contains((string)RPositions[move.to]))
                         {
-                            balls.Add(b);
+                            foreach (string b in board.GetPossibleHops((string)RPositions[move.to]))
+                            {
+                                balls.Add(b);
+                            }
                         }
 
                         //now we loop through all the balls we need to put a halo under, and we simply instaniate it
@@ -1556,7 +1559,7 @@ namespace AssemblyCSharp
                 int intLBScore = 0;
                 GooglePlayGames.PlayGamesPlatform.Instance.LoadScores(TopScoresLBID, GooglePlayGames.BasicApi.LeaderboardStart.TopScores, 1, GooglePlayGames.BasicApi.LeaderboardCollection.Public, GooglePlayGames.BasicApi.LeaderboardTimeSpan.AllTime, (GooglePlayGames.BasicApi.LeaderboardScoreData data) =>
                 {
-                    LBScore = data.PlayerScore.formattedValue;
+                    LBScore = data.PlayerScore?.value.ToString();
 
                     if (string.IsNullOrEmpty(LBScore))
                     {

@@ -186,6 +186,8 @@ namespace AssemblyCSharp
 
             MusicSlider.value = .5f;
             EffectsSlider.value = .5f;
+            EffectsSlider.onValueChanged.AddListener (volumeChange);
+            MusicSlider.onValueChanged.AddListener (volumeChange);
 
             TwoPlayerBoard.gameObject.GetComponent<SpriteRenderer>().enabled = false;
             ThreePlayerBoard.gameObject.GetComponent<SpriteRenderer>().enabled = false;
@@ -315,13 +317,14 @@ namespace AssemblyCSharp
             PlayGamesPlatform.Instance.LoadScores (TopScoresLBID, LeaderboardStart.TopScores, 1, LeaderboardCollection.Public, LeaderboardTimeSpan.AllTime,
                                                    (LeaderboardScoreData data) => 
                 {
-                // A player with no score gives an empty value, which is treated as 0 so it parses
+                // A player with no score gives no score at all, which is treated as 0 so it parses
                 // below.
-                LBScore = data.PlayerScore.formattedValue;
+                LBScore = data.PlayerScore?.value.ToString();
                 if (string.IsNullOrEmpty(LBScore)) 
                 {
                     LBScore = "0";
                 }
+                Score.text = LBScore;
                 
                 //a user without a score who has not answered the tutorial question yet is prompted to watch the tutorial
                 if (int.TryParse(LBScore, out intLBScore)) 
@@ -356,7 +359,7 @@ namespace AssemblyCSharp
                 }
             });
             // This returns LBScore as it stands when LoadScores returns. The callback writes
-            // LBScore again whenever it runs.
+            // LBScore and the Score text again whenever it runs.
             return LBScore;
         }
         
@@ -584,12 +587,9 @@ namespace AssemblyCSharp
                 PhotonNetwork.ConnectUsingSettings ("0.0.2");
             }
             
-            //Getting the values of the sliders, and checking to see if they changed
+            //Getting the values of the sliders
             EffectVolume = EffectsSlider.value;
             MusicVolume = MusicSlider.value;
-            
-            EffectsSlider.onValueChanged.AddListener (volumeChange);
-            MusicSlider.onValueChanged.AddListener (volumeChange);
             
             //checks if a touch has ended and handles what was touched
             if (Input.touchCount > 0) {
@@ -919,6 +919,8 @@ namespace AssemblyCSharp
         {
             float i = 1;
             foreach (RoomInfo room in PhotonNetwork.GetRoomList()) {
+                // Only the rooms RefreshList lists are numbered.
+                if (!room.IsOpen || room.PlayerCount == room.MaxPlayers) continue;
                 // Must match the naming in SpawnRoomsPlayers or Find returns null and the entry is
                 // left unscaled.
                 string find = "Room_" + room.MaxPlayers + "P_" + room.Name + "_" + i.ToString ();
@@ -926,9 +928,9 @@ namespace AssemblyCSharp
                 Room = GameObject.Find (find);
                 // A single room is skipped because RoomScaleScrollView would divide by
                 // NumberOfElements - 1, which is zero.
-                if (Room != null && PhotonNetwork.GetRoomList ().Length != 1) 
+                if (Room != null && ActiveHalos.Count != 1) 
                 {
-                    Room.transform.localScale = RoomScaleScrollView (Room, 4, 4, PhotonNetwork.GetRoomList().Length, i);
+                    Room.transform.localScale = RoomScaleScrollView (Room, 4, 4, ActiveHalos.Count, i);
                 }
                 i++;
             }

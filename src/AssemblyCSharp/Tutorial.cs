@@ -275,6 +275,8 @@ namespace AssemblyCSharp
             Music.Play();
             MusicSlider.value = MusicVolume;
             EffectsSlider.value = EffectVolume;
+            EffectsSlider.onValueChanged.AddListener(EffectvolumeChange);
+            MusicSlider.onValueChanged.AddListener(MusicvolumeChange);
             //Do settings stuff.
             SettingsMenu = GameObject.FindWithTag("SettingsMenu").GetComponent<Animator>();
             MusicSlider_Settings = GameObject.FindWithTag("EffectsSlider").GetComponent<Animator>();
@@ -733,8 +735,6 @@ namespace AssemblyCSharp
         {
             Music.volume = MusicSlider.value;
             Debug.Log(NumberOfClicks);
-            EffectsSlider.onValueChanged.AddListener(EffectvolumeChange);
-            MusicSlider.onValueChanged.AddListener(MusicvolumeChange);
             
             // The speech and glow for each step are driven from the click counter every frame.
             // Step 3 has no case and keeps the text set when RD6 was selected.
@@ -1006,6 +1006,7 @@ namespace AssemblyCSharp
                             IsFirstMove = false;
                         }
                         Undo.Push(new Move(BallPos, Dball.transform.position, Ball.tag));
+                        Redo.Clear();
 
                         IsTransforming = true;
                         IsTransformed = false;
@@ -1072,6 +1073,7 @@ namespace AssemblyCSharp
                             Source = "GN7";
                             Destination = (Vector3)Positions["M57"];
                             Stratpoint = GameObject.FindWithTag("GN7").transform.position;
+                            board.MoveBall((string)RPositions[Stratpoint], "M57");
                             // CurrentPlayer has just been advanced to green. It is reset to 0
                             // inside this call once GN7 arrives, so the player never has to wait
                             // for a green turn.
@@ -1114,12 +1116,14 @@ namespace AssemblyCSharp
                         Destination = FirstMove.from;
                         Stratpoint = GameObject.FindWithTag(Source).transform.position;
                         SmoothTransform(FirstMove.tag, FirstMove.from, TransSpeed, Stratpoint);
-                        // The board is updated from the hole where the first move landed to its
-                        // origin. This matches the visual only when the marble was not hopped
-                        // onward afterwards, because the marble's current hole is not used here.
-                        board.MoveBall((string)RPositions[pos], (string)RPositions[FirstMove.from]);
+                        // The board is updated from the hole the marble stood on, however many
+                        // hops followed the first move, to its origin.
+                        board.MoveBall((string)RPositions[Stratpoint], (string)RPositions[FirstMove.from]);
                         EnableBalls = true;
                         board.AdjecentMoves.Clear();
+                        MovesNumber = 0;
+                        Undo.Clear();
+                        Redo.Clear();
                     }
                     else if (hittag == "Undo" && Undo.Count > 0 && MyOrder == CurrentPlayer && Done == false)
                     {
@@ -1127,8 +1131,8 @@ namespace AssemblyCSharp
                         UV.EnableGlow = false;
                         Glow.transform.position = new Vector3(12f, 2f, -2.5f);
                         // Undo reverses the most recent single hop and keeps it on Redo. Redo is
-                        // cleared only on Confirm, so undo and redo can be repeated freely within
-                        // a turn.
+                        // cleared on Confirm, cancel or a new move, so undo and redo can be
+                        // repeated freely until then.
                         Move _tmp = Undo.Pop();
                         Redo.Push(_tmp);
                         Vector3 pos = _tmp.to;
@@ -1141,10 +1145,11 @@ namespace AssemblyCSharp
                         board.MoveBall((string)RPositions[pos], (string)RPositions[_tmp.from]);
                         EnableBalls = true;
                         board.AdjecentMoves.Clear();
-                        // Undo and redo step the tutorial counter in step with the move. Undoing
-                        // the first red move turns step 1 back into 0 and restores the first
-                        // prompt.
+                        // Undo and redo step the tutorial counter and the move count in step with
+                        // the move. Undoing the first red move turns step 1 back into 0 and
+                        // restores the first prompt.
                         NumberOfClicks--;
+                        MovesNumber--;
                     }
                     else if (hittag == "Redo" && Redo.Count > 0 && MyOrder == CurrentPlayer && Done == false)
                     {
@@ -1167,6 +1172,7 @@ namespace AssemblyCSharp
                         EnableBalls = true;
                         board.AdjecentMoves.Clear();
                         NumberOfClicks++;
+                        MovesNumber++;
                     }
                 }
             }
