@@ -69,6 +69,16 @@ public class GameTests
     }
 
     [Fact]
+    public void ANewMoveAfterAnUndoLeavesNothingToRedo()
+    {
+        Session s = new Session();
+        s.Do(Session.ToGame + "\nrpc RemoteMoveBall B1 M3\nrpc RemoteMoveBall B2 M15\nrpc RemoteMoveBall B3 M16");
+        // RD8 hops to M9 and on to M22; undone, it hops from M9 to M24 instead.
+        s.Do("tap RD8\ntap Halo2\nwait 0.02\ntap Halo1\nwait 0.02\ntap Undo\nwait 0.02\ntap Halo3\nwait 0.02\ntap Redo\nwait 0.02");
+        Assert.Equal(new Vector3(1.73262f, 1.22f, 1), s.Position("RD8"));
+    }
+
+    [Fact]
     public void GameSettingsRiseAndSetTheVolumes()
     {
         Session s = new Session();

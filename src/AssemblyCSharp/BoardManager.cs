@@ -806,6 +806,7 @@ namespace AssemblyCSharp
 
                         Halo = GameObject.FindWithTag(hit.collider.tag);
                         Undo.Push(new Move(from, Halo.transform.position, Ball.tag, IsFirstMove, balls, Board.Holes));
+                        Redo.Clear();
 
                         board.MoveBall((string)RPositions[from], (string)RPositions[Halo.transform.position]);
 
