@@ -1108,7 +1108,6 @@ namespace AssemblyCSharp
                         // Cancel always returns the first marble moved this turn to its starting
                         // hole, however many hops followed. The !IsFirstMove guard on this branch
                         // is what keeps FirstMove non-null here.
-                        Vector3 pos = FirstMove.to;
                         GameObject ball = GameObject.FindWithTag(FirstMove.tag);
                         IsTransforming = true;
                         IsTransformed = false;
