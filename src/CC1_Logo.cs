@@ -10,7 +10,7 @@ public class CC1_Logo : MonoBehaviour {
 	UnityEngine.Video.VideoPlayer videoPlayer;
 	private void Start() {
         
-        videoPlayer = this.gameObject.AddComponent<UnityEngine.Video.VideoPlayer>() as UnityEngine.Video.VideoPlayer;
+        videoPlayer = this.gameObject.AddComponent<UnityEngine.Video.VideoPlayer>();
 
         videoPlayer.clip = CC;
 

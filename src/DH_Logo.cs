@@ -16,8 +16,8 @@ public class DH_Logo : MonoBehaviour {
     void Start()
     {
         CC1 = GameObject.FindWithTag("CCLogo");
-        videoPlayer = this.gameObject.GetComponent<UnityEngine.Video.VideoPlayer>() as UnityEngine.Video.VideoPlayer;
-        videoPlayer2 = CC1.GetComponent<UnityEngine.Video.VideoPlayer>() as UnityEngine.Video.VideoPlayer;
+        videoPlayer = this.gameObject.GetComponent<UnityEngine.Video.VideoPlayer>();
+        videoPlayer2 = CC1.GetComponent<UnityEngine.Video.VideoPlayer>();
 
 
         videoPlayer.clip = LORDELIX;

@@ -1184,7 +1184,7 @@ namespace AssemblyCSharp
         /// </summary>
         private void SpawnMarbles(int index, Vector3 position, string TeamName , int BallNumber)
         {
-            GameObject TempBall = Instantiate(MarblesPrefabs[index], position, Quaternion.identity) as GameObject;
+            GameObject TempBall = Instantiate(MarblesPrefabs[index], position, Quaternion.identity);
             // Spawned marbles are parented under this object so they share its lifetime.
             TempBall.transform.SetParent(this.transform);
             TempBall.gameObject.tag = TeamName + BallNumber;
@@ -1198,7 +1198,7 @@ namespace AssemblyCSharp
         /// </summary>
         private void SpawnHalo(int index, Vector3 position, int HaloNumber)
         {
-            GameObject TempHalo = Instantiate(HaloPrefabs[index], position, Quaternion.identity) as GameObject;
+            GameObject TempHalo = Instantiate(HaloPrefabs[index], position, Quaternion.identity);
             TempHalo.transform.SetParent(this.transform);
             TempHalo.gameObject.tag = "Halo" + HaloNumber;
             TempHalo.gameObject.name = "Halo" + HaloNumber;
