@@ -33,12 +33,6 @@ public class Connection : Photon.PunBehaviour
 
     InputField.OnChangeEvent se = new InputField.OnChangeEvent();
    
-    void Awake()
-    {
-        GameObject createRoom = GameObject.FindWithTag("Create_Room");
-
-    }
-
     // Use this for initialization
     void Start()
     {
@@ -142,8 +136,7 @@ public class Connection : Photon.PunBehaviour
                             Debug.Log("Visabilty: " + Visabilty.isOn);
                             // The list reflects the lobby's last update, so a room made just
                             // before may not be caught; the server can still refuse the name.
-                            RoomInfo[] typeName = PhotonNetwork.GetRoomList();
-                            foreach (var i in typeName)
+                            foreach (var i in PhotonNetwork.GetRoomList())
                             {
                                 if (i.Name == RoomName.text)
                                 {

@@ -923,8 +923,6 @@ namespace AssemblyCSharp
                         Source = FirstMove.tag;
                         Destination = FirstMove.from;
                         board.MoveBall((string)RPositions[GameObject.FindWithTag(FirstMove.tag).transform.position], (string)RPositions[FirstMove.from]);
-                        Source = FirstMove.tag;
-                        Destination = FirstMove.from;
                         photonView.RPC("RemoteMoveBall", PhotonTargets.OthersBuffered, (string)RPositions[GameObject.FindWithTag(FirstMove.tag).transform.position], (string)RPositions[FirstMove.from]);
                         photonView.RPC("RemoteMoveBallFN", PhotonTargets.OthersBuffered, FirstMove.tag, FirstMove.from);
                         FirstMove = null;
@@ -989,12 +987,10 @@ namespace AssemblyCSharp
                         Glow.transform.position = new Vector3(50, 50, 50);
                         Move move = Redo.Pop();
                         Undo.Push(move);
-                        Vector3 newPos = move.to;
-                        GameObject ball = GameObject.FindWithTag(move.tag);
                         IsTransforming = true;
                         IsTransformed = false;
                         Source = move.tag;
-                        Destination = newPos;
+                        Destination = move.to;
                         board.GetPossibleAdjacents((string)RPositions[move.from]);
                         board.MoveBall((string)RPositions[move.from], (string)RPositions[move.to]);
                         photonView.RPC("RemoteMoveBall", PhotonTargets.OthersBuffered, (string)RPositions[move.from], (string)RPositions[move.to]);

@@ -218,8 +218,6 @@ namespace AssemblyCSharp
             //the PlayGamesPlatform Class, which initializes another class that is specific to Android to run on the device
             PlayGamesPlatform.InitializeInstance(clientConfiguration);
             
-            string sampleText = "Authenticating...";
-            
             //checks if the user is connected or not and takes action accordingly
             Social.localUser.Authenticate((bool success) =>
                                           {
@@ -701,7 +699,6 @@ namespace AssemblyCSharp
                     IsHostGameMenu = true;
                     Menu.SetBool("Rise", false);
                     // With no Play Games sign-in, a smaller font is used for the longer message.
-                    int score = 0;
                     //check if connected to play games then updates the user's score
                     if(GooglePlayGames.PlayGamesPlatform.Instance.IsAuthenticated())
                     {

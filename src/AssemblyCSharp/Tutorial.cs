@@ -1108,7 +1108,6 @@ namespace AssemblyCSharp
                         // Cancel always returns the first marble moved this turn to its starting
                         // hole, however many hops followed. The !IsFirstMove guard on this branch
                         // is what keeps FirstMove non-null here.
-                        GameObject ball = GameObject.FindWithTag(FirstMove.tag);
                         IsTransforming = true;
                         IsTransformed = false;
                         Source = FirstMove.tag;
@@ -1134,14 +1133,12 @@ namespace AssemblyCSharp
                         // repeated freely until then.
                         Move _tmp = Undo.Pop();
                         Redo.Push(_tmp);
-                        Vector3 pos = _tmp.to;
-                        GameObject ball = GameObject.FindWithTag(_tmp.tag);
                         IsTransforming = true;
                         IsTransformed = false;
                         Source = _tmp.tag;
                         Destination = _tmp.from;
                         Stratpoint = GameObject.FindWithTag(Source).transform.position;
-                        board.MoveBall((string)RPositions[pos], (string)RPositions[_tmp.from]);
+                        board.MoveBall((string)RPositions[_tmp.to], (string)RPositions[_tmp.from]);
                         EnableBalls = true;
                         board.AdjecentMoves.Clear();
                         // Undo and redo step the tutorial counter and the move count in step with
@@ -1160,14 +1157,12 @@ namespace AssemblyCSharp
                         // For redo, the marble goes from the move's stored from-hole to its
                         // to-hole again. Both sides of the board update are looked up by exact
                         // position.
-                        Vector3 pos = _tmp.from;
-                        GameObject ball = GameObject.FindWithTag(_tmp.tag);
                         IsTransforming = true;
                         IsTransformed = false;
                         Source = _tmp.tag;
                         Destination = _tmp.to;
                         Stratpoint = GameObject.FindWithTag(Source).transform.position;
-                        board.MoveBall((string)RPositions[pos], (string)RPositions[_tmp.to]);
+                        board.MoveBall((string)RPositions[_tmp.from], (string)RPositions[_tmp.to]);
                         EnableBalls = true;
                         board.AdjecentMoves.Clear();
                         NumberOfClicks++;
