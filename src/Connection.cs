@@ -31,7 +31,7 @@ public class Connection : Photon.PunBehaviour
 
     public bool load = true;
 
-    InputField.OnChangeEvent se = new InputField.OnChangeEvent();
+    InputField.OnChangeEvent nameChanged = new InputField.OnChangeEvent();
    
     // Use this for initialization
     void Start()
@@ -42,9 +42,9 @@ public class Connection : Photon.PunBehaviour
         PhotonNetwork.autoJoinLobby = true;
         ErrorMessage.text = " ";
 
-        se.AddListener(SubmitName);
+        nameChanged.AddListener(SubmitName);
         // Replaces the field's whole change event, dropping any listeners set up in the editor.
-        RoomName.onValueChanged = se;
+        RoomName.onValueChanged = nameChanged;
 
         // Wipes every saved preference each time the lobby starts.
         PlayerPrefs.DeleteAll();

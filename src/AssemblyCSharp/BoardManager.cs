@@ -37,7 +37,7 @@ namespace AssemblyCSharp
         Ray ray;
         RaycastHit hit;
         Move FirstMove;
-        Hashtable PlayersBalls,Positions = new Hashtable(), RPositions = new Hashtable(), ColliderList = new Hashtable(), Haloindex = new Hashtable(), BallsPositions = new Hashtable(), PlayersNames = new Hashtable();
+        Hashtable PlayersBalls,Positions = new Hashtable(), RPositions = new Hashtable(), ColliderList = new Hashtable(), Haloindex = new Hashtable(), MarbleIndex = new Hashtable(), PlayersNames = new Hashtable();
         List<Move> AllMoves = new List<Move>();
         List<GameObject> ActiveMarbles = new List<GameObject>();
         List<GameObject> ActiveHalos = new List<GameObject>();
@@ -201,12 +201,12 @@ namespace AssemblyCSharp
             PlayersBalls.Add("F", "White Player");
 
             //Initiate the dictionary mapping the type of Marble to thetype of object in the prefabs list
-            BallsPositions.Add("RD", 0);
-            BallsPositions.Add("GN", 1);
-            BallsPositions.Add("BL", 2);
-            BallsPositions.Add("YL", 3);
-            BallsPositions.Add("BK", 4);
-            BallsPositions.Add("WT", 5);
+            MarbleIndex.Add("RD", 0);
+            MarbleIndex.Add("GN", 1);
+            MarbleIndex.Add("BL", 2);
+            MarbleIndex.Add("YL", 3);
+            MarbleIndex.Add("BK", 4);
+            MarbleIndex.Add("WT", 5);
             //Initiate the dictionary mapping the team color to the type of Halo in the prefab list
             Haloindex.Add("A", 0);
             Haloindex.Add("B", 1);
@@ -623,15 +623,15 @@ namespace AssemblyCSharp
             {
                 if (Players[CurrentPlayer] == (string)k)
                 {
-                    GameObject g1 = GameObject.FindWithTag((string)PlayersBalls[k]);
-                    g1.transform.localPosition = CurrentPlayerBallPos;
+                    GameObject playerBall = GameObject.FindWithTag((string)PlayersBalls[k]);
+                    playerBall.transform.localPosition = CurrentPlayerBallPos;
                     if (PhotonNetwork.inRoom)
                         Current_Player.text = (string)PlayersNames[CurrentPlayer];
                 }
                 else
                 {
-                    GameObject g1 = GameObject.FindWithTag((string)PlayersBalls[k]);
-                    g1.transform.localPosition = new Vector3(10.88f, 2.8f, -14.1f);
+                    GameObject playerBall = GameObject.FindWithTag((string)PlayersBalls[k]);
+                    playerBall.transform.localPosition = new Vector3(10.88f, 2.8f, -14.1f);
                     if (PhotonNetwork.inRoom)
                         Current_Player.text = (string)PlayersNames[CurrentPlayer];
                 }
@@ -1476,23 +1476,23 @@ namespace AssemblyCSharp
 
         void SpawnMarbles(int index, Vector3 position, string TeamName, int BallNumber)
         {
-            GameObject newPlayer =
+            GameObject newMarble =
             Instantiate(MarblesPrefabs[index], position, Quaternion.identity);
-            newPlayer.transform.SetParent(this.transform);
-            newPlayer.gameObject.tag = TeamName + BallNumber;
-            newPlayer.gameObject.name = TeamName + BallNumber;
-            ActiveMarbles.Add(newPlayer);
+            newMarble.transform.SetParent(this.transform);
+            newMarble.gameObject.tag = TeamName + BallNumber;
+            newMarble.gameObject.name = TeamName + BallNumber;
+            ActiveMarbles.Add(newMarble);
         }
 
         void SpawnHalo(int index, Vector3 position, int HaloNumber)
         {
-            GameObject newPlayer =
+            GameObject newHalo =
             Instantiate(HaloPrefabs[index], position, Quaternion.identity);
-            newPlayer.transform.SetParent(this.transform);
-            newPlayer.gameObject.tag = "Halo" + HaloNumber;
-            newPlayer.gameObject.name = "Halo" + HaloNumber;
-            ActiveHalos.Add(newPlayer);
-            newPlayer.transform.Rotate(new Vector3(-90, 0, 0));
+            newHalo.transform.SetParent(this.transform);
+            newHalo.gameObject.tag = "Halo" + HaloNumber;
+            newHalo.gameObject.name = "Halo" + HaloNumber;
+            ActiveHalos.Add(newHalo);
+            newHalo.transform.Rotate(new Vector3(-90, 0, 0));
         }
 
         void RemoveHalo()
@@ -1506,7 +1506,7 @@ namespace AssemblyCSharp
 
         private void SpawnTeam(string TeamName)
         {
-            int x = 1;
+            int BallNumber = 1;
             string[] PlayerBalls = null;
             switch (TeamName)
             {
@@ -1532,8 +1532,8 @@ namespace AssemblyCSharp
 
             foreach (string ball in PlayerBalls)
             {
-                SpawnMarbles(((int)BallsPositions[TeamName]), ((Vector3)Positions[ball]), TeamName, x);
-                x++;
+                SpawnMarbles(((int)MarbleIndex[TeamName]), ((Vector3)Positions[ball]), TeamName, BallNumber);
+                BallNumber++;
             }
         }
 

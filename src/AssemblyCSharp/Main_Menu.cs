@@ -19,7 +19,7 @@ namespace AssemblyCSharp
         //Room Search grabbed here
         public InputField RoomSearch;
 
-        private InputField.OnChangeEvent se = new InputField.OnChangeEvent();
+        private InputField.OnChangeEvent searchChanged = new InputField.OnChangeEvent();
     
         //Images for the number of players option
         public Image TwoPlayers;
@@ -249,10 +249,10 @@ namespace AssemblyCSharp
             });
             
             //Listener for the room search input field
-            se.AddListener (search);
-            // The listener is attached to se first and se is then set as the whole event, so any
-            // listener already on the field is replaced.
-            RoomSearch.onValueChanged = se;
+            searchChanged.AddListener (search);
+            // The listener is attached to searchChanged first and searchChanged is then set as
+            // the whole event, so any listener already on the field is replaced.
+            RoomSearch.onValueChanged = searchChanged;
         }
         
         //keeps the room search field text as it changes
@@ -1035,7 +1035,7 @@ namespace AssemblyCSharp
             {
                 index = 3;
             }
-            GameObject GO1 = Instantiate (RoomsPlayersPrefabs[index], position, Quaternion.identity);
+            GameObject RoomGO = Instantiate (RoomsPlayersPrefabs[index], position, Quaternion.identity);
             //resetting the index for the next function call
             if (index == 3)
             {
@@ -1043,12 +1043,12 @@ namespace AssemblyCSharp
             }
             // Names come out as Room_6P_MyRoom_3 for a 6-player room listed third. mainfunc splits
             // this on '_' to read the fields back.
-            GO1.gameObject.name = "Room_" + (index + 2).ToString () + "P_" + RoomName + "_" + Order.ToString ();
+            RoomGO.gameObject.name = "Room_" + (index + 2).ToString () + "P_" + RoomName + "_" + Order.ToString ();
             // Parenting under Content1 is what lets the scroll view move the entries. Scale is set
             // after parenting so it is the local scale inside the content.
-            GO1.transform.SetParent (GameObject.Find ("Content1").transform);
-            GO1.transform.localScale = new Vector3 (4, 4, 1);
-            ActiveRoomsPlayers.Add (GO1);
+            RoomGO.transform.SetParent (GameObject.Find ("Content1").transform);
+            RoomGO.transform.localScale = new Vector3 (4, 4, 1);
+            ActiveRoomsPlayers.Add (RoomGO);
         }
         
         //another method to spawn rooms

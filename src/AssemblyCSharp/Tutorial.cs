@@ -1131,14 +1131,14 @@ namespace AssemblyCSharp
                         // Undo reverses the most recent single hop and keeps it on Redo. Redo is
                         // cleared on Confirm, cancel or a new move, so undo and redo can be
                         // repeated freely until then.
-                        Move _tmp = Undo.Pop();
-                        Redo.Push(_tmp);
+                        Move move = Undo.Pop();
+                        Redo.Push(move);
                         IsTransforming = true;
                         IsTransformed = false;
-                        Source = _tmp.tag;
-                        Destination = _tmp.from;
+                        Source = move.tag;
+                        Destination = move.from;
                         Stratpoint = GameObject.FindWithTag(Source).transform.position;
-                        board.MoveBall((string)RPositions[_tmp.to], (string)RPositions[_tmp.from]);
+                        board.MoveBall((string)RPositions[move.to], (string)RPositions[move.from]);
                         EnableBalls = true;
                         board.AdjecentMoves.Clear();
                         // Undo and redo step the tutorial counter and the move count in step with
@@ -1152,17 +1152,17 @@ namespace AssemblyCSharp
                         UV.EnableGlow = false;
                         Glow.transform.position = new Vector3(12f, 2f, -2.5f);
                         RemoveHalo();
-                        Move _tmp = Redo.Pop();
-                        Undo.Push(_tmp);
+                        Move move = Redo.Pop();
+                        Undo.Push(move);
                         // For redo, the marble goes from the move's stored from-hole to its
                         // to-hole again. Both sides of the board update are looked up by exact
                         // position.
                         IsTransforming = true;
                         IsTransformed = false;
-                        Source = _tmp.tag;
-                        Destination = _tmp.to;
+                        Source = move.tag;
+                        Destination = move.to;
                         Stratpoint = GameObject.FindWithTag(Source).transform.position;
-                        board.MoveBall((string)RPositions[_tmp.from], (string)RPositions[_tmp.to]);
+                        board.MoveBall((string)RPositions[move.from], (string)RPositions[move.to]);
                         EnableBalls = true;
                         board.AdjecentMoves.Clear();
                         NumberOfClicks++;
